@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.Analytics;
 using Google2u;
 using DG.Tweening;

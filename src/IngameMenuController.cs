@@ -6,7 +6,6 @@ using DG.Tweening;
 using Google2u;
 using Parse;
 using System.Collections.Generic;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.Analytics;
 
 /// <summary>

@@ -13,9 +13,8 @@ public class LinearScaledScoreSystem : IQMScoreSystem
 
     public int AwardScore(QFrame frame)
     {
-        // Reads the fidelity field, which is only ever set to 0 in the code here, not the frame's
-        // fidelity.
-        return (int)(fidelity * 800000);
+        // Scales the frame's fidelity linearly: fidelity 1 gives 800000.
+        return (int)(frame.fidelity() * 800000);
     }
 
     public void Reset()

@@ -3,10 +3,8 @@ using UnityEngine.UI;
 using System;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using UnityEngine.UI.Extensions;
 using DG.Tweening;
 using VectorFormation;
-using DG.Tweening.Plugins;
 
 
 /// <summary>

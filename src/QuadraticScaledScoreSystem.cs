@@ -11,8 +11,7 @@ public class QuadraticScaledScoreSystem : IQMScoreSystem
 
     public int AwardScore(QFrame frame)
     {
-        // Squares after scaling, so fidelity 0.5 gives (400000)^2 = 1.6e11; the int cast of values
-        // this large does not give the real score.
-        return (int)Math.Pow(frame.fidelity() * 800000, 2);
+        // Squares the fidelity, then scales, so fidelity 0.5 gives 0.25 * 800000 = 200000.
+        return (int)(Math.Pow(frame.fidelity(), 2) * 800000);
     }
 }

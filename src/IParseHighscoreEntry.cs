@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface IParseHighscoreEntry
+{
+    void CreateEntry(long rank, string user, long score, Transform target, bool currentUser);
+}

@@ -1,0 +1,1 @@
+public enum QMLevelSetup { none, tutorialStart, activateGUI }

@@ -1,0 +1,1 @@
+public enum QMScoreSystem { linearScaled, quadraticScaled }

@@ -1,0 +1,7 @@
+namespace VectorFormation
+{
+    public interface IDragger
+    {
+        void Reset();
+    }
+}

@@ -1,0 +1,7 @@
+namespace VectorFormation
+{
+    public interface IQMScoreSystem
+    {
+        int AwardScore(QFrame frame);
+    }
+}

@@ -1,0 +1,7 @@
+namespace VectorFormation
+{
+    public interface IQMVictoryConditions
+    {
+        bool CheckVictoryConditions(QFrame frame, IQMLevel level);
+    }
+}
