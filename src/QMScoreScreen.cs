@@ -7,7 +7,7 @@ public class QMScoreScreen : MonoBehaviour
     /// <summary>Where ParseHighscore puts the highscore rows.</summary>
     public Transform highscoreList;
 
-    private int lastScore = -1;
+    private int lastScore;
     private string lastLevelName;
 
     public void ShowBlankScorescreen()
@@ -28,14 +28,14 @@ public class QMScoreScreen : MonoBehaviour
     public void UpdateHighscore(int score, string levelName)
     {
         ShowBlankScorescreen();
-        lastScore = score;
-        lastLevelName = levelName;
         if (score < 0)
         {
             ParseHighscore.instance.LeaderBoards(highscoreList, levelName);
         }
         else
         {
+            lastScore = score;
+            lastLevelName = levelName;
             scoreText.text = score.ToString();
             ParseHighscore.instance.LeaderBoards(highscoreList, levelName, 0, 10, score);
         }
