@@ -12,7 +12,6 @@ namespace UnityEngine
         public HashSet<string> triggers { get; } = new HashSet<string>();
 
         public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { return ints.TryGetValue(name, out var v) ? v : 0; }
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { return floats.TryGetValue(name, out var v) ? v : 0; }
         public void SetTrigger(string name) { triggers.Add(name); }

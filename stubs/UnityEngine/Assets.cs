@@ -2,7 +2,6 @@
 // JsonUtility (System.Text.Json: public fields, enums by name or number, trailing commas), UnityException, attributes.
 using System;
 using System.IO;
-using System.Reflection;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -48,22 +47,6 @@ namespace UnityEngine
         };
 
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-
-        /// <summary>Sets only the public fields and properties named in the json.</summary>
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            var type = objectToOverwrite.GetType();
-            using (var doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true }))
-            {
-                foreach (var p in doc.RootElement.EnumerateObject())
-                {
-                    var field = type.GetField(p.Name, BindingFlags.Instance | BindingFlags.Public);
-                    var prop = field == null ? type.GetProperty(p.Name, BindingFlags.Instance | BindingFlags.Public) : null;
-                    if (field != null) field.SetValue(objectToOverwrite, p.Value.Deserialize(field.FieldType, options));
-                    else if (prop != null && prop.CanWrite) prop.SetValue(objectToOverwrite, p.Value.Deserialize(prop.PropertyType, options));
-                }
-            }
-        }
     }
 
     public class UnityException : Exception
