@@ -87,20 +87,36 @@ public abstract class GameTest
         Wait(1);
     }
 
-    /// <summary>Presses the dragger's centre, drags to a screen point in a straight line over the seconds, releases.</summary>
-    protected static void Run(Vector2 to, float seconds)
+    protected static void Press(Vector2 at)
     {
-        Vector2 from = EngineDriver.ScreenPointOf(Obj("DraggerCenter"));
-        EngineDriver.PointerDown(from);
+        EngineDriver.PointerDown(at);
         EngineDriver.Frame();
+    }
+
+    /// <summary>The held pointer moves from where it is to a screen point in a straight line over the seconds.</summary>
+    protected static void DragTo(Vector2 to, float seconds)
+    {
+        Vector2 from = Input.mousePosition;
         int frames = Mathf.Max(1, (int)(seconds / EngineDriver.FrameTime));
         for (int i = 1; i <= frames; i++)
         {
             EngineDriver.PointerMove(from + (to - from) * ((float)i / frames));
             EngineDriver.Frame();
         }
+    }
+
+    protected static void Release()
+    {
         EngineDriver.PointerUp();
         EngineDriver.Frame();
+    }
+
+    /// <summary>Presses the dragger's centre, drags to a screen point in a straight line over the seconds, releases.</summary>
+    protected static void Run(Vector2 to, float seconds)
+    {
+        Press(EngineDriver.ScreenPointOf(Obj("DraggerCenter")));
+        DragTo(to, seconds);
+        Release();
     }
 
     /// <summary>A slow, careful carry of the well to the target area.</summary>

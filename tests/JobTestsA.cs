@@ -10,29 +10,6 @@ public class JobTestsA : GameTest
 {
     static Vector2 Center { get { return EngineDriver.ScreenPointOf(Obj("DraggerCenter")); } }
 
-    static void Press(Vector2 at)
-    {
-        EngineDriver.PointerDown(at);
-        EngineDriver.Frame();
-    }
-
-    static void DragTo(Vector2 to, float seconds)
-    {
-        Vector2 from = Input.mousePosition;
-        int frames = Mathf.Max(1, (int)(seconds / EngineDriver.FrameTime));
-        for (int i = 1; i <= frames; i++)
-        {
-            EngineDriver.PointerMove(from + (to - from) * ((float)i / frames));
-            EngineDriver.Frame();
-        }
-    }
-
-    static void Release()
-    {
-        EngineDriver.PointerUp();
-        EngineDriver.Frame();
-    }
-
     static string Alert()
     {
         Wait(0.2f);

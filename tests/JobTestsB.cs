@@ -33,21 +33,9 @@ public class JobTestsB : GameTest
     /// <summary>A run through the screen points in turn, each reached in the given seconds.</summary>
     static void Carry(float seconds, params Vector2[] points)
     {
-        Vector2 from = EngineDriver.ScreenPointOf(Obj("DraggerCenter"));
-        EngineDriver.PointerDown(from);
-        EngineDriver.Frame();
-        foreach (var to in points)
-        {
-            int frames = (int)(seconds / EngineDriver.FrameTime);
-            for (int i = 1; i <= frames; i++)
-            {
-                EngineDriver.PointerMove(from + (to - from) * ((float)i / frames));
-                EngineDriver.Frame();
-            }
-            from = to;
-        }
-        EngineDriver.PointerUp();
-        EngineDriver.Frame();
+        Press(EngineDriver.ScreenPointOf(Obj("DraggerCenter")));
+        foreach (var to in points) DragTo(to, seconds);
+        Release();
     }
 
     static HighscoreEntry[] Rows() { return Obj("HighscoreList").GetComponentsInChildren<HighscoreEntry>(); }

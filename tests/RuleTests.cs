@@ -33,19 +33,10 @@ public class RuleTests : GameTest
     /// <summary>Presses the dragger, moves it to the target area in moveSeconds, holds still, releases.</summary>
     static void Carry(float moveSeconds, float holdSeconds)
     {
-        Vector2 from = EngineDriver.ScreenPointOf(Obj("DraggerCenter"));
-        Vector2 to = EngineDriver.ScreenPointOf(Obj("TargetArea"));
-        EngineDriver.PointerDown(from);
-        EngineDriver.Frame();
-        int frames = (int)(moveSeconds / EngineDriver.FrameTime);
-        for (int i = 1; i <= frames; i++)
-        {
-            EngineDriver.PointerMove(from + (to - from) * ((float)i / frames));
-            EngineDriver.Frame();
-        }
+        Press(EngineDriver.ScreenPointOf(Obj("DraggerCenter")));
+        DragTo(EngineDriver.ScreenPointOf(Obj("TargetArea")), moveSeconds);
         Wait(holdSeconds);
-        EngineDriver.PointerUp();
-        EngineDriver.Frame();
+        Release();
     }
 
     [Fact]
