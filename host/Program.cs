@@ -153,15 +153,9 @@ public static class Program
             Console.WriteLine(go.name + " is off the screen");
             return true;
         }
-        var all = EngineDriver.SceneObjects();
-        GameObject top = null;
-        foreach (var o in all) {
-            var raycaster = o.GetComponent<GraphicRaycaster>();
-            if (raycaster == null || !o.activeInHierarchy) continue;
-            var hits = new List<RaycastResult>();
-            raycaster.Raycast(new PointerEventData(EventSystem.current) { position = point }, hits);
-            if (hits.Count > 0 && (top == null || all.IndexOf(hits[0].gameObject) > all.IndexOf(top))) top = hits[0].gameObject;
-        }
+        var hits = new List<RaycastResult>();
+        EventSystem.current.RaycastAll(new PointerEventData(EventSystem.current) { position = point }, hits);
+        var top = hits.Count > 0 ? hits[0].gameObject : null;
         if (top == null || top == go || IsParentOf(go.transform, top.transform)) return false;
         Console.WriteLine(go.name + " is covered by " + top.name);
         return true;

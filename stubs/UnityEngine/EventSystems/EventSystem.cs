@@ -1,5 +1,7 @@
 // Stand-in for Unity's EventSystem: the current selection and the event data the pointer events carry.
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
 {
@@ -15,6 +17,12 @@ namespace UnityEngine.EventSystems
         public void SetSelectedGameObject(GameObject selected) { this.selected = selected; }
 
         public void SetSelectedGameObject(GameObject selected, BaseEventData pointer) { this.selected = selected; }
+
+        /// <summary>What every active raycaster hits at the event's position, topmost first.</summary>
+        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+        {
+            foreach (var go in GraphicRaycaster.RaycastAll(eventData.position)) raycastResults.Add(new RaycastResult { gameObject = go });
+        }
     }
 
     public class BaseEventData
