@@ -15,7 +15,9 @@ public static class Program
 
     public static void Main(string[] args)
     {
-        EngineDriver.Reset(args.Length > 0 ? args[0] : "player.prefs");
+        // optional screen after the prefs file: WIDTH HEIGHT DPI
+        if (args.Length > 3) EngineDriver.Reset(args[0], int.Parse(args[1]), int.Parse(args[2]), Number(args[3]));
+        else EngineDriver.Reset(args.Length > 0 ? args[0] : "player.prefs");
         EngineDriver.LoadScene(GameScene.Build);
         EngineDriver.Run(1f);
         Console.WriteLine("ready: show | click NAME | type NAME TEXT | press NAME | press X Y | drag NAME [S] | drag X Y [S] | release | key KEY... | hold [KEY...] | wait S | quit");
@@ -179,7 +181,7 @@ public static class Program
             var parents = new List<Transform>();
             for (var p = go.transform.parent; p != null && !printed.Contains(p); p = p.parent) parents.Insert(0, p);
             foreach (var p in parents) {
-                Console.WriteLine(new string(' ', 2 * Depth(p)) + p.gameObject.name);
+                Console.WriteLine(new string(' ', 2 * Depth(p)) + p.gameObject.name + Posed(p.gameObject));
                 printed.Add(p);
             }
             Console.WriteLine(new string(' ', 2 * Depth(go.transform)) + line);
@@ -255,15 +257,33 @@ public static class Program
         if (button != null) line += label + (button.interactable ? " [button]" : " [button, not interactable]");
         if (toggle != null) line += label + (toggle.isOn ? " [on]" : " [off]");
         if (EventSystem.current.currentSelectedGameObject == go) line += " [selected]";
-        if (line != go.name) return line;
+        if (line != go.name) return line + Posed(go);
         // an image tells where it is on the screen, for press and drag X Y
         var point = EngineDriver.ScreenPointOf(go);
         var at = string.Format(CultureInfo.InvariantCulture, " at {0:0},{1:0}", point.x, point.y);
         var image = go.GetComponent<Image>();
         var svg = go.GetComponent<SVGImage>();
-        if (image != null && image.enabled && image.color.a > 0) return line + " image " + ColorName(image.color) + at;
-        if (svg != null && svg.color.a > 0) return line + " image " + ColorName(svg.color) + at;
-        return null;
+        if (image != null && image.enabled && image.color.a > 0) return line + " image " + ColorName(image.color) + Posed(go) + at;
+        if (svg != null && svg.color.a > 0) return line + " image " + ColorName(svg.color) + Posed(go) + at;
+        return Posed(go) == "" ? null : line + Posed(go);
+    }
+
+    // The object's scale when not 1, its rotation when not zero, and the values and triggers set on its Animator.
+    static string Posed(GameObject go)
+    {
+        var c = CultureInfo.InvariantCulture;
+        var s = "";
+        var scale = go.transform.localScale.x;
+        if (scale != 1) s += " scale " + scale.ToString("0.00", c);
+        var euler = go.transform.rotation.eulerAngles;
+        if (euler.x != 0 || euler.y != 0 || euler.z != 0) s += string.Format(c, " rotation {0:0},{1:0},{2:0}", euler.x, euler.y, euler.z);
+        var animator = go.GetComponent<Animator>();
+        if (animator == null) return s;
+        var set = new List<string>();
+        foreach (var pair in animator.ints) set.Add(pair.Key + "=" + pair.Value);
+        foreach (var pair in animator.floats) set.Add(pair.Key + "=" + pair.Value.ToString("0.00", c));
+        set.AddRange(animator.triggers);
+        return set.Count == 0 ? s : s + " animator " + string.Join(" ", set);
     }
 
     // Active, not scaled to nothing, not faded out, and its centre on the screen.

@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using Parse;
 
-/// <summary>A Parse object holding one delivery's hit path, saved from its own thread.</summary>
+/// <summary>
+/// A Parse object holding one delivery's hit path, saved from its own thread.
+/// </summary>
 public class AsyncHitBuffer : ParseObject
 {
     private List<Dictionary<string, double>> hitPath;

@@ -7,7 +7,9 @@ using SVGImporter;
 using Google2u;
 using CodeStage.AntiCheat.Examples;
 
-/// <summary>Resources/LevelConfigs.json as JsonUtility reads it into LevelManager.</summary>
+/// <summary>
+/// Resources/LevelConfigs.json as JsonUtility reads it into LevelManager.
+/// </summary>
 [Serializable]
 public class LevelConfigList
 {
@@ -37,7 +39,6 @@ public static class GameScene
     {
         var camera = New("Camera", null, 0, 0).AddComponent<Camera>();
         camera.transform.position = new Vector3(0, 0, -10);
-        camera.orthographic = true;
         camera.orthographicSize = 5;
 
         BuildManagers();
@@ -228,7 +229,7 @@ public static class GameScene
         prompt.dimmedBackground = dim;
         Txt("LoginPromptTitle", promptPanel.transform, 0, 100, 640, 40, "ID_LOGIN_PROMPT");
         Txt("LoginPromptText", promptPanel.transform, 0, 30, 640, 80, "ID_LOGIN_PROMPT_TEXT");
-        Btn("PromptLoginButton", promptPanel.transform, -150, -100, 240, 50, "ID_LOGIN", prompt.OpenLogin);
+        Btn("PromptLoginButton", promptPanel.transform, -150, -100, 240, 50, "ID_LOGIN", () => { prompt.SlidePrompt(1); prompt.OpenLogin(); });
         Btn("NotNowButton", promptPanel.transform, 150, -100, 240, 50, "ID_DISMISS_LOGIN", () => { prompt.DismissLogin(); prompt.SlidePrompt(1); });
 
         var end = Img("EndScreen", c, 0, 0, 1280, 720, panelColor);

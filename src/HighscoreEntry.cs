@@ -1,13 +1,17 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>The highscore row prefab: CreateEntry puts a filled copy of it under the target.</summary>
+/// <summary>
+/// The highscore row prefab: CreateEntry puts a filled copy of it under the target.
+/// </summary>
 public class HighscoreEntry : MonoBehaviour, IParseHighscoreEntry
 {
     public Text rankText;
     public Text userText;
     public Text scoreText;
-    /// <summary>Coloured currentUserColor on the player's own row.</summary>
+    /// <summary>
+    /// Coloured currentUserColor on the player's own row.
+    /// </summary>
     public Image background;
     public Color currentUserColor = Color.white;
 

@@ -4,7 +4,9 @@ using UnityEngine;
 
 public class MainLoop : MonoBehaviour
 {
-    /// <summary>The in-game canvas (HUD, in-game menu, data console, login prompt) shown while playing.</summary>
+    /// <summary>
+    /// The in-game canvas (HUD, in-game menu, data console, login prompt) shown while playing.
+    /// </summary>
     public GameObject inGameCanvas;
 
     public event Action onframeCompleted;
@@ -50,6 +52,7 @@ public class MainLoop : MonoBehaviour
     {
         QFrame frame = QuantumMoves.Frame.qFrame;
         frame.stop();
+        QuantumMoves.DataConsole.RunConsole(false);
         QuantumMoves.DataConsole.ReadingData();
 
         // Stars before ResolveDelivery: a tutorial level rebuilds its drag targets there.

@@ -16,7 +16,9 @@ public class QFrame : MonoBehaviour
 
     public struct PhysicsPoint { public double x; public double amp; public double dTime; }
 
-    /// <summary>Maps physics coordinates to world units on this frame's transform.</summary>
+    /// <summary>
+    /// Maps physics coordinates to world units on this frame's transform.
+    /// </summary>
     public class WorldAxis
     {
         // The grid's x range spans the transform's width, the potential range its height, around its position.
@@ -57,7 +59,9 @@ public class QFrame : MonoBehaviour
         }
     }
 
-    /// <summary>A null or empty id leaves the frame without a level (the passive frame before any slide).</summary>
+    /// <summary>
+    /// A null or empty id leaves the frame without a level (the passive frame before any slide).
+    /// </summary>
     public void setLevel(string id)
     {
         levelString = id;
@@ -187,7 +191,7 @@ public class QFrame : MonoBehaviour
         {
             point.x = solver.wellX;
             point.amp = solver.wellAmp;
-            point.dTime = solver.level.dt;
+            point.dTime = solver.level.stepsPerFrame * solver.level.dt;
         }
         return point;
     }

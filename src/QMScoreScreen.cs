@@ -4,7 +4,9 @@ using UnityEngine.UI;
 public class QMScoreScreen : MonoBehaviour
 {
     public Text scoreText;
-    /// <summary>Where ParseHighscore puts the highscore rows.</summary>
+    /// <summary>
+    /// Where ParseHighscore puts the highscore rows.
+    /// </summary>
     public Transform highscoreList;
 
     private int lastScore;

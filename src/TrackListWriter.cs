@@ -1,10 +1,14 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>Writes the level list on the tracks panel each time the panel opens.</summary>
+/// <summary>
+/// Writes the level list on the tracks panel each time the panel opens.
+/// </summary>
 public class TrackListWriter : MonoBehaviour
 {
-    /// <summary>Prefab of one entry: a Button with two Text children, the level's name then its stars.</summary>
+    /// <summary>
+    /// Prefab of one entry: a Button with two Text children, the level's name then its stars.
+    /// </summary>
     public GameObject entryPrefab;
     public Transform container;
 

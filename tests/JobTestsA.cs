@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using Parse;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -93,6 +94,11 @@ public class JobTestsA : GameTest
         Assert.Single(ParseServer.Objects("_User"));
 
         Type("NewEmailField", "new@example.com");
+        Type("NewPasswordField", "");
+        Click("SignUpButton");
+        Assert.EndsWith("empty password.", Alert());
+        Assert.Single(ParseServer.Objects("_User"));
+        Type("NewPasswordField", "pw1234");
         Click("SignUpButton");
         Wait(0.2f);
         Assert.StartsWith("User created!", Text("SuccessText"));
@@ -367,8 +373,15 @@ public class JobTestsA : GameTest
         Assert.Matches(@"(?m)^amp:-?\d+, x:-?\d+$", Text("DataLine1"));
         Assert.Matches(@"(?m)^dTime:0\.0000\d+$", Text("DataLine2"));
         Assert.Matches(@"(?m)^fidelity:0\.\d+$", Text("DataLine3"));
+        // Released in the frame where the next line is due.
+        var nextLine = typeof(DataConsole).GetField("nextLine", BindingFlags.Instance | BindingFlags.NonPublic);
+        Func<bool> due = () => (bool)nextLine.GetValue(QuantumMoves.DataConsole);
+        Assert.True(EngineDriver.RunUntil(() => !due()) && EngineDriver.RunUntil(due));
         Release();
         Assert.StartsWith("TRANSMITTING", Text("DataStatus"));
+        var lines = new[] { "DataLine1", "DataLine2", "DataLine3" }.Select(Text).ToArray();
+        Wait(0.5f);
+        Assert.Equal(lines, new[] { "DataLine1", "DataLine2", "DataLine3" }.Select(Text));
         Wait(1.2f);
         Assert.StartsWith("Awaiting your data", Text("DataStatus"));
         Assert.Equal(new[] { "", "", "" }, new[] { "DataLine1", "DataLine2", "DataLine3" }.Select(Text));

@@ -144,6 +144,9 @@ public class JobTestsB : GameTest
         Assert.Equal(run.ObjectId, Pointer(hit, "runId"));
         Assert.Equal("moveThis", Pointer(hit, "levelId"));
         Assert.True(((ICollection)hit["path"]).Count >= 10);
+        var level = new LevelCreator(Resources.Load<TextAsset>("Levels/moveThis").text).GetLevel();
+        var path = (List<Dictionary<string, double>>)hit["path"];
+        Assert.Equal(path.Count * level.stepsPerFrame * level.dt, path.Sum(p => p["physicsDeltaTime"]), 9);
 
         EngineDriver.PressKeys(KeyCode.Escape);
         Click("MenuLoginButton");
@@ -201,6 +204,12 @@ public class JobTestsB : GameTest
         Assert.Equal(0, Pos("LoginPrompt").y, 1);
         Click("PromptLoginButton");
         Assert.True(Shown("LoginScreen"));
+        Login();
+        Wait(1);
+        Assert.True(Pos("LoginPrompt").y > hidden);
+        Assert.False(Shown("DimmedBackground"));
+        Press(EngineDriver.ScreenPointOf(Obj("DraggerCenter")));
+        Assert.True(QuantumMoves.Frame.qFrame.running());
     }
 
     [Fact]

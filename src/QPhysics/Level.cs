@@ -15,7 +15,9 @@ namespace QPhysics
         public Well[] staticWells = new Well[0];
         public Target target;
 
-        /// <summary>points grid points from xMin to xMax; the wave is zero at both ends.</summary>
+        /// <summary>
+        /// points grid points from xMin to xMax; the wave is zero at both ends.
+        /// </summary>
         public class Grid
         {
             public double xMin;
@@ -23,7 +25,9 @@ namespace QPhysics
             public int points;
         }
 
-        /// <summary>The player's Gaussian well: its width, start point, and the range it can be dragged in.</summary>
+        /// <summary>
+        /// The player's Gaussian well: its width, start point, and the range it can be dragged in.
+        /// </summary>
         public class PlayerWell
         {
             public double width;
@@ -41,7 +45,9 @@ namespace QPhysics
             public double width;
         }
 
-        /// <summary>The target state is the ground state of a well of the player's width here.</summary>
+        /// <summary>
+        /// The target state is the ground state of a well of the player's width here.
+        /// </summary>
         public class Target
         {
             public double x;

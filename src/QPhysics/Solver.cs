@@ -58,7 +58,9 @@ namespace QPhysics
 
         public int Points { get { return n; } }
 
-        /// <summary>The start state with the well at its start point and no move pending.</summary>
+        /// <summary>
+        /// The start state with the well at its start point and no move pending.
+        /// </summary>
         public void Reset()
         {
             SetPotential(level.well.startX, level.well.startDepth);
@@ -69,7 +71,9 @@ namespace QPhysics
             }
         }
 
-        /// <summary>The well goes linearly to (x, amp) over the next steps time steps.</summary>
+        /// <summary>
+        /// The well goes linearly to (x, amp) over the next steps time steps.
+        /// </summary>
         public void MoveWell(double toX, double toAmp, int steps)
         {
             moveX = toX;
@@ -90,7 +94,9 @@ namespace QPhysics
             }
         }
 
-        /// <summary>|&lt;target|psi&gt;|^2.</summary>
+        /// <summary>
+        /// |&lt;target|psi&gt;|^2.
+        /// </summary>
         public double Fidelity()
         {
             Complex overlap = Complex.Zero;
@@ -107,7 +113,9 @@ namespace QPhysics
             return v[j];
         }
 
-        /// <summary>The static wells alone at any x.</summary>
+        /// <summary>
+        /// The static wells alone at any x.
+        /// </summary>
         public double StaticPotential(double at)
         {
             double sum = 0;
@@ -165,7 +173,9 @@ namespace QPhysics
             }
         }
 
-        /// <summary>Lowest eigenvector of H with potential pot by inverse iteration, sum of squares 1.</summary>
+        /// <summary>
+        /// Lowest eigenvector of H with potential pot by inverse iteration, sum of squares 1.
+        /// </summary>
         private double[] GroundState(double[] pot)
         {
             double shift = 0;

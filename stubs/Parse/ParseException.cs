@@ -7,7 +7,6 @@ namespace Parse
     {
         public enum ErrorCode
         {
-            OtherCause = -1,
             ObjectNotFound = 101,
             InvalidEmailAddress = 125,
             ScriptFailed = 141,

@@ -36,9 +36,13 @@ namespace Parse
         }
 
         /// <summary>Stores the user (emailVerified false); faults when the username is taken or the email is no address. Does not log in.</summary>
+        /// <exception cref="System.InvalidOperationException">The username or the password is empty; nothing is sent.</exception>
         public Task SignUpAsync()
         {
             var snapshot = CopyFields();
+            foreach (string key in new[] { "username", "password" })
+                if (string.IsNullOrEmpty(snapshot.ContainsKey(key) ? snapshot[key] as string : null))
+                    throw new System.InvalidOperationException("Cannot sign up a user with an empty " + key + ".");
             Task task = Task.Run(() => ParseServer.SignUp(this, snapshot));
             UnityEngine.EngineDriver.Track(task);
             return task;

@@ -5,8 +5,9 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        readonly Dictionary<string, int> ints = new Dictionary<string, int>();
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        /// <summary>The integer and float values set.</summary>
+        public Dictionary<string, int> ints { get; } = new Dictionary<string, int>();
+        public Dictionary<string, float> floats { get; } = new Dictionary<string, float>();
 
         /// <summary>The triggers set and not reset.</summary>
         public HashSet<string> triggers { get; } = new HashSet<string>();

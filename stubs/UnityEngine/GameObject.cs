@@ -11,8 +11,6 @@ namespace UnityEngine
         internal bool prefab;
         readonly RectTransform rect;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;

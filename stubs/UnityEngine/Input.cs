@@ -5,9 +5,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Return, Escape, Tab, Space, LeftShift, RightShift,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9
+        Return, Escape, Tab, Space, LeftShift, RightShift, I, L, M, U
     }
 
     public static class Input

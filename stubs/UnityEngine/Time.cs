@@ -21,7 +21,6 @@ namespace UnityEngine
 
         /// <summary>An int in [min, max): the top is excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (max - min) * (float)rng.NextDouble(); }
         public static float value { get { return (float)rng.NextDouble(); } }
     }
 }
