@@ -257,15 +257,16 @@ public static class Program
         if (button != null) line += label + (button.interactable ? " [button]" : " [button, not interactable]");
         if (toggle != null) line += label + (toggle.isOn ? " [on]" : " [off]");
         if (EventSystem.current.currentSelectedGameObject == go) line += " [selected]";
-        if (line != go.name) return line + Posed(go);
+        var posed = Posed(go);
+        if (line != go.name) return line + posed;
         // an image tells where it is on the screen, for press and drag X Y
         var point = EngineDriver.ScreenPointOf(go);
         var at = string.Format(CultureInfo.InvariantCulture, " at {0:0},{1:0}", point.x, point.y);
         var image = go.GetComponent<Image>();
         var svg = go.GetComponent<SVGImage>();
-        if (image != null && image.enabled && image.color.a > 0) return line + " image " + ColorName(image.color) + Posed(go) + at;
-        if (svg != null && svg.color.a > 0) return line + " image " + ColorName(svg.color) + Posed(go) + at;
-        return Posed(go) == "" ? null : line + Posed(go);
+        if (image != null && image.enabled && image.color.a > 0) return line + " image " + ColorName(image.color) + posed + at;
+        if (svg != null && svg.color.a > 0) return line + " image " + ColorName(svg.color) + posed + at;
+        return posed == "" ? null : line + posed;
     }
 
     // The object's scale when not 1, its rotation when not zero, and the values and triggers set on its Animator.

@@ -379,11 +379,12 @@ public class JobTestsA : GameTest
         Assert.True(EngineDriver.RunUntil(() => !due()) && EngineDriver.RunUntil(due));
         Release();
         Assert.StartsWith("TRANSMITTING", Text("DataStatus"));
-        var lines = new[] { "DataLine1", "DataLine2", "DataLine3" }.Select(Text).ToArray();
+        var fields = new[] { "DataLine1", "DataLine2", "DataLine3" };
+        var lines = fields.Select(Text).ToArray();
         Wait(0.5f);
-        Assert.Equal(lines, new[] { "DataLine1", "DataLine2", "DataLine3" }.Select(Text));
+        Assert.Equal(lines, fields.Select(Text));
         Wait(1.2f);
         Assert.StartsWith("Awaiting your data", Text("DataStatus"));
-        Assert.Equal(new[] { "", "", "" }, new[] { "DataLine1", "DataLine2", "DataLine3" }.Select(Text));
+        Assert.Equal(new[] { "", "", "" }, fields.Select(Text));
     }
 }

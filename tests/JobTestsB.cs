@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using CodeStage.AntiCheat.Examples;
@@ -143,9 +142,9 @@ public class JobTestsB : GameTest
         Assert.Equal(session.ObjectId, Pointer(run, "session"));
         Assert.Equal(run.ObjectId, Pointer(hit, "runId"));
         Assert.Equal("moveThis", Pointer(hit, "levelId"));
-        Assert.True(((ICollection)hit["path"]).Count >= 10);
-        var level = new LevelCreator(Resources.Load<TextAsset>("Levels/moveThis").text).GetLevel();
         var path = (List<Dictionary<string, double>>)hit["path"];
+        Assert.True(path.Count >= 10);
+        var level = new LevelCreator(Resources.Load<TextAsset>("Levels/moveThis").text).GetLevel();
         Assert.Equal(path.Count * level.stepsPerFrame * level.dt, path.Sum(p => p["physicsDeltaTime"]), 9);
 
         EngineDriver.PressKeys(KeyCode.Escape);

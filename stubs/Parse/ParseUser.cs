@@ -1,4 +1,5 @@
 // Stand-in for the Parse SDK's ParseUser: sign-up, login, logout and password reset against the in-memory ParseServer.
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Parse
@@ -41,7 +42,7 @@ namespace Parse
         {
             var snapshot = CopyFields();
             foreach (string key in new[] { "username", "password" })
-                if (string.IsNullOrEmpty(snapshot.ContainsKey(key) ? snapshot[key] as string : null))
+                if (string.IsNullOrEmpty(snapshot.GetValueOrDefault(key) as string))
                     throw new System.InvalidOperationException("Cannot sign up a user with an empty " + key + ".");
             Task task = Task.Run(() => ParseServer.SignUp(this, snapshot));
             UnityEngine.EngineDriver.Track(task);
