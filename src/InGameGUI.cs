@@ -49,9 +49,9 @@ public class InGameGUI : MonoBehaviour {
     }
 
     public void SetFidelityStars(double[] targets){
-        // Star objects already under the container are reused; new ones are instantiated only when
-        // there are more targets than stars.
-        var stars = starContainer.GetComponentsInChildren<FidelityBarStarBehaviour>();
+        // Star objects already under the container, hidden ones too, are reused; new ones are
+        // instantiated only when there are more targets than stars.
+        var stars = starContainer.GetComponentsInChildren<FidelityBarStarBehaviour>(true);
         for (int i = 0; i < targets.Length; i++)
         {
             FidelityBarStarBehaviour star;

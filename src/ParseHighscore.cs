@@ -102,6 +102,9 @@ public class ParseHighscore : MonoBehaviour
 	
 	public void SaveScore(int score, string context)
 	{
+		if (ParseManager.currentGame == null) {
+			return;
+		}
 		string encodedText = EncodedString(ParseManager.currentGame.ObjectId + score.ToString());
 		
 		var parameters = new Dictionary<string, object>

@@ -74,7 +74,9 @@ public class ParseManager : MonoBehaviour
 	{
 		string updateURL = currentGame.Get<string>("generalUrl");
 		
+		#if UNITY_ANDROID
 		updateURL = currentGame.Get<string>("androidUrl");
+		#endif
 
 		Application.OpenURL(updateURL);
 	}
@@ -190,11 +192,12 @@ public class ParseManager : MonoBehaviour
 	
 	public void CreateNewSession()
 	{			
+		var lastSession = currentSession;
 		currentSession = new ParseObject("Session");
-		StartCoroutine(SessionCR());
+		StartCoroutine(SessionCR(lastSession));
 	}
 	
-	IEnumerator SessionCR()
+	IEnumerator SessionCR(ParseObject lastSession)
 	{				
 		while (currentGame == null) 
 			yield return null;
@@ -203,7 +206,8 @@ public class ParseManager : MonoBehaviour
 			if ((ParseUser.CurrentUser == null && currentUser.ObjectId == "Guest") 
 				|| (ParseUser.CurrentUser != null && 
 					currentUser.HasSameId(ParseUser.CurrentUser))) {
-				//NothingHasInChange
+				//NothingHasInChange: the last session goes on
+				currentSession = lastSession;
 				yield break;
 			}
 		}

@@ -39,7 +39,7 @@ public class JobTestsA : GameTest
 
         Launch(SeedWith("\"retired\": false", "\"retired\": true"));
         Click("UpdateButton");
-        Assert.Equal(new[] { "https://play.example/store/apps/wave-lab" }, EngineDriver.OpenedUrls);
+        Assert.Equal(new[] { "https://www.citizen-science.example/wave-lab" }, EngineDriver.OpenedUrls);
     }
 
     [Fact]

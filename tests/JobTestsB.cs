@@ -149,6 +149,9 @@ public class JobTestsB : GameTest
 
         EngineDriver.PressKeys(KeyCode.Escape);
         Click("MenuLoginButton");
+        Guest();
+        Assert.Equal(session.ObjectId, ParseManager.currentSession.ObjectId);
+        Click("MenuLoginButton");
         Login();
         var sessions = ParseServer.Objects("Session");
         Assert.Equal(2, sessions.Count);
@@ -305,6 +308,17 @@ public class JobTestsB : GameTest
         EngineDriver.PressKeys(KeyCode.Escape);
         Click("TutorialButton");
         Assert.True(InTable(G2UTutorial.Instance.Rows, Text("TutorialText")));
+        try
+        {
+            Localization.language = "fr";
+            Assert.NotEqual("", Localization.GetText("ID_SCIENCE_4_4"));
+            Localization.language = "ch";
+            Assert.NotEqual(Localization.GetLevelHelpString("ID_BringHomeDouble"), Localization.GetLevelHelpString("ID_GeneralFeedback"));
+        }
+        finally
+        {
+            Localization.language = "en";
+        }
     }
 
     [Fact]
