@@ -191,13 +191,13 @@ public class IngameMenuController : MonoBehaviour, IPointerExitHandler, IPointer
 
     public void PreviousLevel() {
         MoveMenu(Placement.middle);
-        int nextLevel = QuantumMoves.LevelManager.GetCurrentLevel();
+        int currentLevel = QuantumMoves.LevelManager.GetCurrentLevel();
         // Passing -1 as the second argument here, against 1 in NextLevel, marks the direction of
         // travel; StartLevel is not called at level 0.
-        if (nextLevel > 0) QuantumMoves.LevelManager.StartLevel(nextLevel - 1, -1);
-        nextLevel = QuantumMoves.LevelManager.GetCurrentLevel();
+        if (currentLevel > 0) QuantumMoves.LevelManager.StartLevel(currentLevel - 1, -1);
+        currentLevel = QuantumMoves.LevelManager.GetCurrentLevel();
 
-        CheckNavigationButtons(nextLevel);
+        CheckNavigationButtons(currentLevel);
     }
 
     public void PlayAgain() {

@@ -137,7 +137,7 @@ public class ParseManager : MonoBehaviour
 	public void FinishHit(string levelId)
 	{
 		//crear en base a la collecion Levels
-		ParseObject levelQuery = ParseObject.CreateWithoutData("Levels", levelId);
+		ParseObject level = ParseObject.CreateWithoutData("Levels", levelId);
 		
 		
 		List<Dictionary<string, double>> bufferPath = 
@@ -158,7 +158,7 @@ public class ParseManager : MonoBehaviour
 		}
 
 		AsyncHitBuffer hitBuffer = new AsyncHitBuffer("Hits", bufferPath);
-		hitBuffer["levelId"] = levelQuery;
+		hitBuffer["levelId"] = level;
 		
 		StartCoroutine(HitCR(hitBuffer));
 	}
@@ -277,10 +277,8 @@ public class ParseManager : MonoBehaviour
 	
 	private double FindLastInDictionaryList(List<Dictionary<string, double>> list, string s)
 	{
-		double lastValue = 0;
-		Dictionary<string, double> first = list [list.Count - 1];
-		lastValue = first [s];
-		return lastValue;
+		Dictionary<string, double> last = list [list.Count - 1];
+		return last [s];
 	}
 	
 }

@@ -43,21 +43,21 @@ public class QMAnalytics {
     /// </summary>
     public static void SetUserData(int birthyear, string gender)
     {
-        Gender gender2 = Gender.Unknown;
+        Gender userGender = Gender.Unknown;
         switch (gender)
         {
             case "male":
-                gender2 = Gender.Male;
+                userGender = Gender.Male;
                 break;
 
             case "female":
-                gender2 = Gender.Female;
+                userGender = Gender.Female;
                 break;
 
             default:
                 break;
         }
-        Analytics.SetUserGender(gender2);
+        Analytics.SetUserGender(userGender);
         Analytics.SetUserBirthYear(birthyear);
     }
 }

@@ -103,7 +103,7 @@ public class QMDragger : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoin
     /// </summary>
     private void AnimateHelperArrows(string direction)
     {
-        Vector2 movePosititon = Vector2.zero;
+        Vector2 movePosition = Vector2.zero;
         // Kills running loops before restarting so tweens do not stack on repeated resets.
         dragHintAnim.DOKill();
         dragHintAnim.GetComponent<CanvasGroup>().DOKill();
@@ -112,7 +112,7 @@ public class QMDragger : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoin
             case "left":
                 dragHintAnim.GetComponent<CanvasGroup>().alpha = 1;
                 dragHintAnim.anchoredPosition = new Vector2(-1f, 0);
-                movePosititon = new Vector2(-3f, 0);
+                movePosition = new Vector2(-3f, 0);
                 dragHintAnim.transform.rotation = Quaternion.Euler(0, 180, 180);
                 break;
 
@@ -120,13 +120,13 @@ public class QMDragger : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoin
                 dragHintAnim.GetComponent<CanvasGroup>().alpha = 1;
                 dragHintAnim.transform.rotation = Quaternion.Euler(0, 180, 0);
                 dragHintAnim.anchoredPosition = new Vector2(1f, 0);
-                movePosititon = new Vector2(3f, 0);
+                movePosition = new Vector2(3f, 0);
                 break;
             case "down":
                 dragHintAnim.GetComponent<CanvasGroup>().alpha = 1;
                 dragHintAnim.transform.rotation = Quaternion.Euler(0, 180, 90);
                 dragHintAnim.anchoredPosition = new Vector2(0, -1f);
-                movePosititon = new Vector2(0, -3f);
+                movePosition = new Vector2(0, -3f);
                 break;
 
             default:
@@ -134,7 +134,7 @@ public class QMDragger : MonoBehaviour, IDragHandler, IPointerDownHandler, IPoin
                 return;
         }
         // Loops of -1 repeat forever until the next DOKill.
-        dragHintAnim.DOAnchorPos(movePosititon, 1.5f).SetLoops(-1);
+        dragHintAnim.DOAnchorPos(movePosition, 1.5f).SetLoops(-1);
         dragHintAnim.GetComponent<CanvasGroup>().DOFade(0, 1.5f).SetLoops(-1).SetEase(Ease.InOutQuad);
     }
 

@@ -42,9 +42,9 @@ public class QMLevelUtils
     /// <summary>
     /// Unrecognised values fall back to a setup that does nothing.
     /// </summary>
-    public static IQMLevelSetup getLevelSetup(QMLevelSetup SS, IQMLevel level)
+    public static IQMLevelSetup getLevelSetup(QMLevelSetup LS, IQMLevel level)
     {
-        switch (SS)
+        switch (LS)
         {
             case QMLevelSetup.none:
                 return new QMLevelSetupNull();
