@@ -107,8 +107,6 @@ public class IngameMenuController : MonoBehaviour, IPointerExitHandler, IPointer
 
     public void MoveMenu(Placement target) {
         QuantumMoves.InGameGUI.ShowHelpBox(false);
-        // Only the new placement is used after this point; the saved value is never read.
-        var currentPlacement = (uint)placement;
         placement = target;
         if (target == Placement.up) {
             UpdateFunFact();

@@ -315,9 +315,6 @@ public class LoginManager : MonoBehaviour
 			return;
 		
 		screen.SetActive(true);
-		
-		Selectable target = screen.GetComponentInChildren<Selectable>();
-		
 	}
 	
 	private void SetSelectable(Selectable target)

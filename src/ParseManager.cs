@@ -212,8 +212,6 @@ public class ParseManager : MonoBehaviour
 			}
 		}
 
-		var gameQuery = ParseObject.GetQuery("Game")
-			.WhereEqualTo("objectId", gameId);
 		currentSession["game"] = currentGame;
 		currentUser = ParseUser.CurrentUser != null ? 
 			ParseUser.CurrentUser : 
