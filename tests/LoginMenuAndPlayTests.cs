@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTestsA : GameTest
+public class LoginMenuAndPlayTests : GameTest
 {
     static Vector2 Center { get { return EngineDriver.ScreenPointOf(Obj("DraggerCenter")); } }
 
@@ -30,7 +30,7 @@ public class JobTestsA : GameTest
     static int StarsShown() { return new[] { "Star1", "Star2", "Star3" }.Count(n => Obj(n).GetComponent<Image>().color.Equals(Color.white)); }
 
     [Fact]
-    public void Job01_StartFetchesGameAndShowsLoginGate()
+    public void StartFetchesGameAndShowsLoginGate()
     {
         Assert.True(Obj("LoadingPanel").GetComponent<CanvasGroup>().alpha <= 0);
         Assert.Equal("Wave Lab", ParseManager.currentGame.Get<string>("name"));
@@ -43,7 +43,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job02_EmailLoginChecksPasswordAndVerification()
+    public void EmailLoginChecksPasswordAndVerification()
     {
         Launch(SeedWith("Ada Player", "Ada Lovelace Player"));
         Type("EmailField", "player@example.com");
@@ -72,7 +72,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job03_SignUpValidatesThenCreatesUser()
+    public void SignUpValidatesThenCreatesUser()
     {
         Click("NewAccountButton");
         Type("NewEmailField", "new@example.com");
@@ -116,7 +116,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job04_ResetPasswordKnownAndUnknownEmail()
+    public void ResetPasswordKnownAndUnknownEmail()
     {
         Click("ForgotPasswordButton");
         Type("ResetEmailField", "player@example.com");
@@ -133,7 +133,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job05_GuestClosesLoginAsGuest()
+    public void GuestClosesLoginAsGuest()
     {
         Guest();
         Assert.False(Shown("GatePanel"));
@@ -144,7 +144,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job06_LogoutShowsGateAndClearsUser()
+    public void LogoutShowsGateAndClearsUser()
     {
         Login();
         Assert.False(Shown("GatePanel"));
@@ -155,7 +155,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job07_FacebookLoginAndInactiveButton()
+    public void FacebookLoginAndInactiveButton()
     {
         Click("FacebookButton");
         Wait(0.5f);
@@ -173,7 +173,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job08_TabMovesFocusAndReturnSubmits()
+    public void TabMovesFocusAndReturnSubmits()
     {
         Click("EmailField");
         EngineDriver.PressKeys(KeyCode.Tab);
@@ -199,7 +199,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job09_MainMenuButtonsAndEscape()
+    public void MainMenuButtonsAndEscape()
     {
         Guest();
         Assert.False(Shown("ExitButton"));
@@ -261,7 +261,7 @@ public class JobTestsA : GameTest
     static string[] EntryTexts(Button entry) { return entry.GetComponentsInChildren<Text>().Select(t => t.text).ToArray(); }
 
     [Fact]
-    public void Job10_LevelListShowsStarsAndOpensLevels()
+    public void LevelListShowsStarsAndOpensLevels()
     {
         Guest();
         var entries = LevelEntries();
@@ -285,7 +285,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job11_TutorialStepsThenMoveThis()
+    public void TutorialStepsThenMoveThis()
     {
         Guest();
         Click("TutorialButton");
@@ -323,7 +323,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job12_PlayLevelDragReleaseStarsAndScore()
+    public void PlayLevelDragReleaseStarsAndScore()
     {
         Play();
         var arrow = Obj("DragHintArrow");
@@ -365,7 +365,7 @@ public class JobTestsA : GameTest
     }
 
     [Fact]
-    public void Job13_DataConsoleWhileDragging()
+    public void DataConsoleWhileDragging()
     {
         Play();
         Press(Center);

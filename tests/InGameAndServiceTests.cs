@@ -9,7 +9,7 @@ using UnityEngine.Analytics;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTestsB : GameTest
+public class InGameAndServiceTests : GameTest
 {
     static Vector2 Pos(string name) { return ((RectTransform)Obj(name).transform).anchoredPosition; }
 
@@ -44,7 +44,7 @@ public class JobTestsB : GameTest
     static bool InTable(IEnumerable<IGoogle2uRow> rows, string text) { return rows.Any(r => r.GetStringData("en") == text); }
 
     [Fact]
-    public void Job14_InGameMenuMovesAndNavigates()
+    public void InGameMenuMovesAndNavigates()
     {
         Play();
         Assert.False(EngineDriver.Click(Obj("NextButton")));
@@ -93,7 +93,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job15_ScoreIsRankedAndSavedUnderThePlayerAfterLogin()
+    public void ScoreIsRankedAndSavedUnderThePlayerAfterLogin()
     {
         Play();
         CarryToTarget();
@@ -115,7 +115,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job15_NoGameRecordListsConnectionError()
+    public void NoGameRecordListsConnectionError()
     {
         Launch(SeedWith("\"objectId\": \"qmGame01\"", "\"objectId\": \"other\""));
         Play();
@@ -126,7 +126,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job16_SessionRunAndHitsReachTheBackend()
+    public void SessionRunAndHitsReachTheBackend()
     {
         Play();
         Tap();
@@ -161,7 +161,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job17_HelpBoxOpensForNewcomersAndAfterNineFails()
+    public void HelpBoxOpensForNewcomersAndAfterNineFails()
     {
         Login();
         Click("PlayButton");
@@ -190,7 +190,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job18_LoginPromptAfterFiveRunsAsGuest()
+    public void LoginPromptAfterFiveRunsAsGuest()
     {
         Play();
         float hidden = Pos("LoginPrompt").y;
@@ -215,7 +215,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job19_AdsShowOpenDismissAndRunOut()
+    public void AdsShowOpenDismissAndRunOut()
     {
         Guest();
         var ads = Obj("InGameAds").GetComponent<InGameAds>().ads;
@@ -239,7 +239,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job20_ReleaseCheckShowsBringHomeWater()
+    public void ReleaseCheckShowsBringHomeWater()
     {
         Assert.False(Shown("BringHomeWaterPanel"));
         Guest();
@@ -249,7 +249,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job20_ReleaseCheckFalseKeepsPanelHidden()
+    public void ReleaseCheckFalseKeepsPanelHidden()
     {
         Launch(SeedWith("\"checkrelease\": true", "\"checkrelease\": false"));
         Guest();
@@ -258,7 +258,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job21_EndScreenShownOnceAfterTheLastLevel()
+    public void EndScreenShownOnceAfterTheLastLevel()
     {
         Play();
         CarryToTarget();
@@ -285,7 +285,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job22_TextsComeFromTheirTables()
+    public void TextsComeFromTheirTables()
     {
         var ids = G2UTextFields.Instance.rowNames;
         foreach (var go in EngineDriver.SceneObjects())
@@ -322,7 +322,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job23_AnalyticsOfUserDeliveryAndButtons()
+    public void AnalyticsOfUserDeliveryAndButtons()
     {
         Login();
         Assert.Contains("SetUserBirthYear 1990", Analytics.Events);
@@ -336,7 +336,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job24_DraggerIdlesAndGrowsOnSmallScreens()
+    public void DraggerIdlesAndGrowsOnSmallScreens()
     {
         Play();
         Assert.Equal(1, Obj("Dragger").transform.localScale.x);
@@ -364,7 +364,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job25_HoldingLimShowsGameVersion()
+    public void HoldingLimShowsGameVersion()
     {
         Launch(SeedWith("\"version\": \"1.0.0\"", "\"version\": \"1.2.3\""));
         Assert.Null(EngineDriver.LastLabel);
@@ -374,7 +374,7 @@ public class JobTestsB : GameTest
     }
 
     [Fact]
-    public void Job26_AtomTurnsSpeedDegreesASecondAroundY()
+    public void AtomTurnsSpeedDegreesASecondAroundY()
     {
         var atom = Obj("Atom");
         float speed = atom.GetComponent<ActRotatorExample>().speed;
